@@ -1,3 +1,4 @@
+using System;
 using System.Net.Http;
 using System.Reflection;
 using System.Runtime;
@@ -7,6 +8,7 @@ using CefSharp;
 using log4net;
 using log4net.Config;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace HTTPWebCallApplication
 {
@@ -78,6 +80,31 @@ namespace HTTPWebCallApplication
 			{
 				get;
 				set;
+			}
+
+			/// <summary>
+			/// Reads a write result as btnImportRules_Click does, shows it under the given caption
+			/// and tells whether the status was SUCCESS. The dialogs use it to decide whether to close.
+			/// </summary>
+			public static bool Show(HTTPResults result, string caption)
+			{
+				try
+				{
+					dynamic JSONObject = JToken.Parse(result.result);
+					HTTPResultMessage result_message = new HTTPResultMessage();
+					result_message.code = JSONObject.statusCode;
+					result_message.status = JSONObject.response.translated.statusTranslated;
+					result_message.response = JSONObject.response.translated.messageTranslated;
+					bool success = result_message.status == "SUCCESS";
+					MessageBox.Show("Result code: " + result_message.code + "\r\nStatus: " + result_message.status + "\r\n" + result_message.response, caption, MessageBoxButtons.OK, success ? MessageBoxIcon.Information : MessageBoxIcon.Error);
+					return success;
+				}
+				catch (Exception ex)
+				{
+					log.Error("Error while reading the write result. " + ex.Message);
+					MessageBox.Show("Something went wrong. \nResult code: " + result.code + " | " + (result.errorMessage ?? result.result), caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return false;
+				}
 			}
 		}
 

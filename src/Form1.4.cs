@@ -13,10 +13,6 @@ namespace HTTPWebCallApplication
 {
     public partial class Form1 : Form
     {
-        public DataTable dt_switchtemplates { get; set; }
-        public static string template_data { get; set; }
-        public static string template_name { get; set; }
-
         // Getting Devices and displaying it in datagridview
         private async void GetDevices()
         {

@@ -49,8 +49,8 @@ namespace HTTPWebCallApplication
             progressBar_Import.Value = 0;
             progressBar_Import.Minimum = 0;
             // With N data lines the bar runs from 0 to N-1, so 5 lines give a maximum of 4 and the
-            // fifth step clamps at the top; a header-only file sets the maximum to -1.
-            progressBar_Import.Maximum = maxlines - 1;
+            // fifth step clamps at the top; a header-only file keeps the maximum at 0.
+            progressBar_Import.Maximum = Math.Max(0, maxlines - 1);
             progressBar_Import.Step = 1;
 
             XMLProvisioningRules[] P = new XMLProvisioningRules[maxlines];

@@ -57,7 +57,7 @@ namespace HTTPWebCallApplication
 
                     // An empty rule response stops the loop; rows already added are still bound
                     // below.
-                    if(!objresponse1.HasValues)
+                    if(!((JToken)objresponse1).HasValues)
                     {
                         MessageBox.Show($"Switch template \"{CBvaluemappingswitchtemplate.Text}\" has no Value Mapping Rules yet. Start creating a new Value Mapping.", "Value Mapping", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         break;
@@ -96,7 +96,7 @@ namespace HTTPWebCallApplication
                 DGVValueMapping.Columns["templateName"].ReadOnly = true;
                 DGVValueMapping.Columns["templateName"].HeaderText = "Switch Template";
 
-                DGVValueMapping.Sort(DGVValueMapping.Columns["Name"], System.ComponentModel.ListSortDirection.Ascending);
+                DGVValueMapping.Sort(DGVValueMapping.Columns["name"], System.ComponentModel.ListSortDirection.Ascending);
                 DGVValueMapping.AutoResizeColumns();
                 DGVValueMapping.Refresh();
             }

@@ -54,8 +54,10 @@ namespace HTTPWebCallApplication
 
         private void valuemapping_Load(object sender, EventArgs e)
         {
-            CBValueMappingTemplateName.DataSource = switch_template_data;
+            // DisplayMember goes first, so the template name is the text already when setting the
+            // DataSource selects the first template and its fields are loaded.
             CBValueMappingTemplateName.DisplayMember = "Name";
+            CBValueMappingTemplateName.DataSource = switch_template_data;
         }
 
         private void CreateInputFields(string name)
