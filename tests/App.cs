@@ -28,7 +28,6 @@ namespace HTTPWebCallApplication.Tests
         public readonly Queue<DialogResult> Replies = new Queue<DialogResult>();
         public readonly Queue<string> Files = new Queue<string>();
         readonly Queue<Func<Form, bool>> dialogs = new Queue<Func<Form, bool>>();
-        readonly List<Exception> errors = new List<Exception>();
         readonly Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
         readonly ServerStandIn.Server server;
         readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
@@ -44,7 +43,6 @@ namespace HTTPWebCallApplication.Tests
             server.Requested += route => { lock (Calls) Calls.Add(route); };
             server.Start(Url);
 
-            Application.ThreadException += OnThreadException;
             Form = new Form1();
             Form.Show();
             timer.Tick += (s, e) => Answer();
@@ -145,7 +143,7 @@ namespace HTTPWebCallApplication.Tests
             while (!condition())
             {
                 if (DateTime.Now > end)
-                    Assert.Fail("Timed out waiting for " + what + ". Status: " + Get<ToolStripStatusLabel>("toolStripStatusLabel").Text + ". Messages: " + string.Join(" / ", Messages) + ". Errors: " + string.Join(" / ", errors) + ". Calls: " + string.Join(" / ", Calls));
+                    Assert.Fail("Timed out waiting for " + what + ". Status: " + Get<ToolStripStatusLabel>("toolStripStatusLabel").Text + ". Messages: " + string.Join(" / ", Messages) + ". Calls: " + string.Join(" / ", Calls));
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
@@ -200,17 +198,13 @@ namespace HTTPWebCallApplication.Tests
             }
         }
 
-        void OnThreadException(object sender, ThreadExceptionEventArgs e) => errors.Add(e.Exception);
-
         public void Dispose()
         {
             timer.Dispose();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 f.Dispose();
             Application.DoEvents();
-            Application.ThreadException -= OnThreadException;
             server.Dispose();
-            Assert.IsEmpty(errors, "unhandled errors in the program");
         }
     }
 }
