@@ -88,6 +88,22 @@ namespace HTTPWebCallApplication.Tests
         }
 
         [Test]
+        public void RefreshButtons_ReloadTheirGrids()
+        {
+            using (var app = new App())
+            {
+                var refreshes = new[] { ("btnGetProvisioningRules", "DGVProvisioning"), ("btnRefresh", "DGVProvisioning"),
+                    ("btnSwitchTemplates", "DGVSwitchTemplates"), ("btnManagementUserRefresh", "DGVManagementUser") };
+                foreach (var refresh in refreshes)
+                {
+                    app.Grid(refresh.Item2).DataSource = null;
+                    app.Click(refresh.Item1);
+                    app.WaitFor(() => app.Grid(refresh.Item2).Rows.Count > 0, refresh.Item1);
+                }
+            }
+        }
+
+        [Test]
         public void Debug_ShowsAndHidesTheDebugTab()
         {
             using (var app = new App())
