@@ -12,7 +12,7 @@ case "${1:-}" in
 test)
     console=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/nunit.consolerunner/3.16.3/tools/nunit3-console.exe)
     rm -f TestResult.xml
-    display mono "$console" tests/bin/Debug/net48/HTTPWebCallApplication.Tests.dll --inprocess --noheader || true
+    display timeout 1500 mono "$console" tests/bin/Debug/net48/HTTPWebCallApplication.Tests.dll --inprocess --noheader || true
     passed=$(grep -o -m1 'passed="[0-9]*"' TestResult.xml | tr -dc 0-9)
     failed=$(grep -o -m1 'failed="[0-9]*"' TestResult.xml | tr -dc 0-9)
     echo "$passed passed, $failed failed"

@@ -29,6 +29,7 @@ namespace HTTPWebCallApplication.Tests
         public readonly Queue<string> Files = new Queue<string>();
         readonly Queue<Func<Form, bool>> dialogs = new Queue<Func<Form, bool>>();
         readonly Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
+        readonly HashSet<Form> answering = new HashSet<Form>();
         readonly ServerStandIn.Server server;
         readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 
@@ -151,51 +152,58 @@ namespace HTTPWebCallApplication.Tests
 
         public void WaitForMessage(string text) => WaitFor(() => Messages.Any(m => m.Contains(text)), "message " + text);
 
+        /// <summary>
+        /// Runs on the timer. What answers a window is posted to the message loop rather than run
+        /// inside the tick, so a message box that the answer opens at once gets ticks of its own.
+        /// </summary>
         void Answer()
         {
-            timer.Stop();
-            try
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                if (f == Form || !f.Visible || answering.Contains(f))
+                    continue;
+                if (seen.ContainsKey(f))
                 {
-                    if (f == Form || !f.Visible)
+                    if (DateTime.Now > seen[f].AddSeconds(15))
+                    {
+                        Messages.Add("left open: " + f.Name);
+                        f.Close();
+                    }
+                    if (!(f.Tag is Func<Form, bool>))
                         continue;
-                    if (seen.ContainsKey(f))
+                }
+                else
+                    seen[f] = DateTime.Now;
+                if (f.GetType().Name == "MessageBoxForm")
+                {
+                    Messages.Add(f.Text + ": " + Field(f, "msgbox_text"));
+                    f.DialogResult = Replies.Count > 0 ? Replies.Dequeue() : DialogResult.OK;
+                    continue;
+                }
+                if (f.Tag == null)
+                    f.Tag = f.GetType().Name == "DialogForm" ? ChooseFile : dialogs.Count > 0 ? dialogs.Dequeue() : (d => { Messages.Add("unexpected " + d.Name); d.Close(); return true; });
+                answering.Add(f);
+                f.BeginInvoke((Action)(() =>
+                {
+                    try
                     {
-                        if (DateTime.Now > seen[f].AddSeconds(15))
-                        {
-                            Messages.Add("left open: " + f.Name);
-                            f.Close();
-                        }
-                        if (!(f.Tag is Func<Form, bool>))
-                            continue;
-                    }
-                    else
-                        seen[f] = DateTime.Now;
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        Messages.Add(f.Text + ": " + Field(f, "msgbox_text"));
-                        f.DialogResult = Replies.Count > 0 ? Replies.Dequeue() : DialogResult.OK;
-                    }
-                    else if (f.GetType().Name == "DialogForm")
-                    {
-                        FileDialog dialog = (FileDialog)Field(f, "owner");
-                        ((Control)Field(dialog, "fileNameComboBox")).Text = Files.Count > 0 ? Files.Dequeue() : "";
-                        ((Button)Field(dialog, "openSaveButton")).PerformClick();
-                    }
-                    else
-                    {
-                        if (f.Tag == null)
-                            f.Tag = dialogs.Count > 0 ? dialogs.Dequeue() : (Func<Form, bool>)(d => { Messages.Add("unexpected " + d.Name); d.Close(); return true; });
                         if (((Func<Form, bool>)f.Tag)(f))
                             f.Tag = true;
                     }
-                }
+                    finally
+                    {
+                        answering.Remove(f);
+                    }
+                }));
             }
-            finally
-            {
-                timer.Start();
-            }
+        }
+
+        bool ChooseFile(Form f)
+        {
+            FileDialog dialog = (FileDialog)Field(f, "owner");
+            ((Control)Field(dialog, "fileNameComboBox")).Text = Files.Count > 0 ? Files.Dequeue() : "";
+            ((Button)Field(dialog, "openSaveButton")).PerformClick();
+            return true;
         }
 
         public void Dispose()
