@@ -73,7 +73,7 @@ namespace HTTPWebCallApplication
                 // made.
                 if (cellValue != "")
                 {
-                    string apisuffix = "api/provisioning/template/" + cellValue;
+                    string apisuffix = "api/provisioning/template/" + Uri.EscapeDataString(cellValue);
                     var result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
                     JToken JSONObject = JToken.Parse(result.result);
                     dynamic objresponse = ((dynamic)JSONObject).response.data;

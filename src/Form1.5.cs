@@ -119,8 +119,13 @@ namespace HTTPWebCallApplication
 
         private void btnSTOpenTemplate_Click(object sender, EventArgs e)
         {
-            // SelectedCells[0] throws when nothing is selected; the value read is from the Name
-            // column and is passed on as the template id.
+            // Without a selected cell, SelectedCells[0] would throw.
+            if (DGVSwitchTemplates.SelectedCells.Count == 0)
+            {
+                return;
+            }
+
+            // The value read is from the Name column and is passed on as the template id.
             int selectedrow = DGVSwitchTemplates.SelectedCells[0].RowIndex;
             DataGridViewRow dataGridViewRow = DGVSwitchTemplates.Rows[selectedrow];
             string UUID = Convert.ToString(dataGridViewRow.Cells["Name"].Value);

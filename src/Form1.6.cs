@@ -61,8 +61,11 @@ namespace HTTPWebCallApplication
             {
                 // Columns are split on every comma with no quoting, so a field containing a comma
                 // shifts the later columns; column 0 is serial or MAC, 2 the provisioning
-                // template, 3 the value mapping, 4 the management user template.
+                // template, 3 the value mapping, 4 the management user template. A shorter row
+                // gets empty columns, which name no template.
                 var line = xml_lines[i].Split(',').ToList();
+                while (line.Count < 5)
+                    line.Add("");
                 // Rows with an empty first column are skipped and counted neither as success nor
                 // as failure, but they still advance the progress bar.
                 if (line[0] != "")
@@ -79,25 +82,33 @@ namespace HTTPWebCallApplication
                         P[i] = new XMLProvisioningRules();
                         P[i].SetInfo(line[0], line[1], line[3], line[4]);
                         string httppayload;
-                        // The JSON is built by concatenation, so a quote or backslash in a CSV
-                        // field ends up unescaped in the payload; writeMemory is sent as the
-                        // string "true".
-                        httppayload = "{\"serialOrMac\": \""
-                            + line[0] + "\",\"provisioningTemplate\": \""
-                            + line[2] + "\",\"valueMapping\": \""
-                            + line[3] + "\",\"mgmtUsersTemplate\": \""
-                            + line[4] + "\",\"writeMemory\": \"true\"" + "}";
+                        // JsonConvert.ToString quotes and escapes each CSV field, so a quote or
+                        // backslash stays part of the value; writeMemory is sent as the string
+                        // "true".
+                        httppayload = "{\"serialOrMac\": "
+                            + JsonConvert.ToString(line[0]) + ",\"provisioningTemplate\": "
+                            + JsonConvert.ToString(line[2]) + ",\"valueMapping\": "
+                            + JsonConvert.ToString(line[3]) + ",\"mgmtUsersTemplate\": "
+                            + JsonConvert.ToString(line[4]) + ",\"writeMemory\": \"true\"" + "}";
 
                         HTTPResults result = await HTTPPOSTAsync(txtUrl.Text, "api/provisioning/template/rule", httppayload, txtAccessToken.Text);
 
                         HTTPResultMessage result_message = new HTTPResultMessage();
-                        // The body is expected to carry statusCode and response.translated; a body
-                        // that is not JSON or lacks these paths throws here and ends the import
-                        // loop.
-                        dynamic JSONObject = JToken.Parse(result.result);
-                        result_message.code = JSONObject.statusCode;
-                        result_message.status = JSONObject.response.translated.statusTranslated;
-                        result_message.response = JSONObject.response.translated.messageTranslated;
+                        // The body is expected to carry statusCode and response.translated; no
+                        // answer, or a body that is not JSON or lacks these paths, fails this rule
+                        // and the import goes on.
+                        try
+                        {
+                            dynamic JSONObject = JToken.Parse(result.result);
+                            result_message.code = JSONObject.statusCode;
+                            result_message.status = JSONObject.response.translated.statusTranslated;
+                            result_message.response = JSONObject.response.translated.messageTranslated;
+                        }
+                        catch (Exception ex)
+                        {
+                            result_message.status = "FAILURE";
+                            result_message.response = result.errorMessage ?? ex.Message;
+                        }
 
                         // Only the translated status string "SUCCESS" counts as success; any other
                         // status, whatever the HTTP code, is a failure.
@@ -162,9 +173,10 @@ namespace HTTPWebCallApplication
 
         private void txtFilterDevices_TextChanged(object sender, EventArgs e)
         {
-            // Single quotes are doubled so the text stays inside the RowFilter string literal;
-            // filtering runs against the combined _RowString column.
-            dt_devices.DefaultView.RowFilter = string.Format("[_RowString] LIKE '%{0}%'", txtFilterDevices.Text.Replace("'", "''"));
+            // Single quotes are doubled so the text stays inside the RowFilter string literal, and
+            // the LIKE wildcards and brackets are bracketed so they match themselves; filtering
+            // runs against the combined _RowString column.
+            dt_devices.DefaultView.RowFilter = string.Format("[_RowString] LIKE '%{0}%'", System.Text.RegularExpressions.Regex.Replace(txtFilterDevices.Text.Replace("'", "''"), @"[\[\]*%]", "[$0]"));
         }
 
         private void btnManagementUserRefresh_Click(object sender, EventArgs e)
@@ -174,7 +186,12 @@ namespace HTTPWebCallApplication
 
         private async void btnDeleteManagementUser_Click(object sender, EventArgs e)
         {
-            // SelectedCells[0] throws when nothing is selected in the grid.
+            // Without a selected cell, SelectedCells[0] would throw.
+            if (DGVManagementUser.SelectedCells.Count == 0)
+            {
+                return;
+            }
+
             int selectedrowindex = DGVManagementUser.SelectedCells[0].RowIndex;
             DataGridViewRow selectedRow = DGVManagementUser.Rows[selectedrowindex];
             string cellValue = Convert.ToString(selectedRow.Cells["Name"].Value);
@@ -184,7 +201,7 @@ namespace HTTPWebCallApplication
                 string apisuffix = "api/provisioning/mgmtuserstemplate";
                 // The API takes a JSON array of template names, so one name is wrapped as a
                 // single-element array.
-                string bodypayload = "[\"" + cellValue + "\"]";  //do not remove quotes arround cellValue, this like makes it an array that the api expects.
+                string bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";  //JsonConvert.ToString quotes and escapes cellValue, so this makes it the array of names that the api expects.
                 HTTPResults result = await HTTPDELETEAsync(txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
 
                 // debug fields
@@ -230,34 +247,48 @@ namespace HTTPWebCallApplication
 
         private async void GetManagementUserTemplate(string cellValue)
         {
-            // get all management user template properties 
-            if (cellValue != "")
+            try
             {
-                // The template name goes into the URL path as it stands, without encoding.
-                string apisuffix = "api/provisioning/mgmtuserstemplate/" + cellValue;
-                HTTPResults result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
-                dynamic JSONObject = JToken.Parse(result.result);
-                // The data object is handed to the edit window unchanged.
-                var objresponse = JSONObject.response.data;
+                // get all management user template properties 
+                if (cellValue != "")
+                {
+                    // The template name is escaped, so it stays one segment of the URL path.
+                    string apisuffix = "api/provisioning/mgmtuserstemplate/" + Uri.EscapeDataString(cellValue);
+                    HTTPResults result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
+                    dynamic JSONObject = JToken.Parse(result.result);
+                    // The data object is handed to the edit window unchanged.
+                    var objresponse = JSONObject.response.data;
 
-                managementuser ManagementUserWindow = new managementuser();
-                ManagementUserWindow.mgtusertemplate_data = objresponse;
-                ManagementUserWindow.url = txtUrl.Text;
-                ManagementUserWindow.token = txtAccessToken.Text;
-                ManagementUserWindow.ShowDialog();
-                // Refreshes after the dialog closes so edits made in it are shown.
-                RefreshData();
+                    managementuser ManagementUserWindow = new managementuser();
+                    ManagementUserWindow.mgtusertemplate_data = objresponse;
+                    ManagementUserWindow.url = txtUrl.Text;
+                    ManagementUserWindow.token = txtAccessToken.Text;
+                    ManagementUserWindow.ShowDialog();
+                    // Refreshes after the dialog closes so edits made in it are shown.
+                    RefreshData();
 
+                }
+                else
+                {
+                    MessageBox.Show("No Management User Template is selected.", "Template Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
             }
-            else
+            catch (Exception ex)
             {
-                MessageBox.Show("No Management User Template is selected.", "Template Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                log.Info("Error while getting management user template. " + ex.Message);
+                log.Error(ex.StackTrace);
+                MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
         private void btnManagementUserEdit_Click(object sender, EventArgs e)
         {
-            // Throws when no cell is selected.
+            // Without a selected cell, SelectedCells[0] would throw.
+            if (DGVManagementUser.SelectedCells.Count == 0)
+            {
+                return;
+            }
+
             int selectedrowindex = DGVManagementUser.SelectedCells[0].RowIndex;
             DataGridViewRow selectedRow = DGVManagementUser.Rows[selectedrowindex];
             string cellValue = Convert.ToString(selectedRow.Cells["Name"].Value);

@@ -50,27 +50,26 @@ namespace HTTPWebCallApplication
                     if (cell.ColumnIndex < 2)
                     {
                         //NAME and VALUE MAPPING
-                        httppayload += "\"" + cell.OwningColumn.Name + "\": \"" + cell.Value?.ToString() + "\", ";
+                        httppayload += JsonConvert.ToString(cell.OwningColumn.Name) + ": " + JsonConvert.ToString(cell.Value?.ToString()) + ", ";
                     }
                     else if (cell.ColumnIndex == 2)
                     {
                         //OPEN BRACKET -> VALUE MAPPING: {
-                        httppayload += "\"valueMapping\": { \"" + cell.OwningColumn.Name + "\": \"" + cell.Value?.ToString() + "\", ";
+                        httppayload += "\"valueMapping\": { " + JsonConvert.ToString(cell.OwningColumn.Name) + ": " + JsonConvert.ToString(cell.Value?.ToString()) + ", ";
                     }
                     else
                     {
                         //Value mapping elements
-                        httppayload += "\"" + cell.OwningColumn.Name + "\": \"" + cell.Value?.ToString() + "\", ";
+                        httppayload += JsonConvert.ToString(cell.OwningColumn.Name) + ": " + JsonConvert.ToString(cell.Value?.ToString()) + ", ";
                     }
                 }
 
                 //overwrite last comma with the one needed for JSON format
-                httppayload += "} }";
-                // Cell text is concatenated without escaping, so this replace only removes the
-                // comma left before each closing brace. With columns name, template and a single
-                // mapping column X it gives {"name": "a", "template": "b", "valueMapping": { "X":
-                // "c"} }.
-                httppayload = httppayload.Replace(", }", "}");
+                // Cell text is escaped, so only the comma left after the last value is trimmed,
+                // and the nested object is closed only when column 2 opened it. With columns
+                // name, template and a single mapping column X it gives {"name": "a", "template":
+                // "b", "valueMapping": { "X": "c"} }.
+                httppayload = httppayload.TrimEnd(',', ' ') + (row.Cells.Count > 2 ? "} }" : "}");
                 Form1.HTTPResults result;
                 try
                 {

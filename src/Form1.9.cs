@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Windows.Forms;
 using log4net;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace HTTPWebCallApplication
@@ -58,6 +59,9 @@ namespace HTTPWebCallApplication
                 // Values are split on every comma with no quote handling, so a value containing a
                 // comma shifts the columns after it.
                 List<string> line = xml_lines[i].Split(',').ToList();
+                // A row of one column gets an empty template column, which names no template.
+                if (line.Count < 2)
+                    line.Add("");
                 if (line[0] != "")
                 {
                     string httppayload = "{";
@@ -78,33 +82,33 @@ namespace HTTPWebCallApplication
                         if (line[0] != "")
                         {
                             // The last split element is never sent, so rows written with a
-                            // trailing comma lose nothing. Each sent column needs a matching
-                            // header name, or fields[l] throws.
-                            for (int l = 0; l < line.Count - 1; l++)
+                            // trailing comma lose nothing. A value past the last header name has
+                            // no key and is not sent. Names and values are quoted and escaped.
+                            for (int l = 0; l < line.Count - 1 && l < fields.Count; l++)
                             {
                                 if (l <= 1)
                                 {
-                                    httppayload += "\"" + fields[l] + "\": \"" + line[l] + "\", ";
+                                    httppayload += JsonConvert.ToString(fields[l]) + ": " + JsonConvert.ToString(line[l]) + ", ";
                                 }
                                 else if (l == 2)
                                 {
                                     // From the third column on, values go inside a nested
                                     // valueMapping object, which is closed by the second brace
                                     // added below.
-                                    httppayload += "\"valueMapping\": { \"" + fields[l] + "\": \"" + line[l] + "\", ";
+                                    httppayload += "\"valueMapping\": { " + JsonConvert.ToString(fields[l]) + ": " + JsonConvert.ToString(line[l]) + ", ";
                                 }
                                 else
                                 {
-                                    httppayload += "\"" + fields[l] + "\": \"" + line[l] + "\", ";
+                                    httppayload += JsonConvert.ToString(fields[l]) + ": " + JsonConvert.ToString(line[l]) + ", ";
                                 }
                             }
                         }
 
-                        httppayload += "} }";
-                        // This strips the comma left after the last value. Example: header
+                        // This strips the comma left after the last value, and closes the nested
+                        // object only when a third column opened it. Example: header
                         // "name,template,key,val," and row "A,T1,k,v," give {"name": "A",
                         // "template": "T1", "valueMapping": { "key": "k", "val": "v"} }.
-                        httppayload = httppayload.Replace(", }", "}");
+                        httppayload = httppayload.TrimEnd(',', ' ') + (Math.Min(line.Count - 1, fields.Count) > 2 ? "} }" : "}");
 
 
                         //test for valid provisioning template
@@ -119,11 +123,20 @@ namespace HTTPWebCallApplication
                             Form1.HTTPResultMessage result_message = new Form1.HTTPResultMessage();
 
                             // The response body must hold statusCode and response.translated with
-                            // statusTranslated and messageTranslated.
-                            dynamic JSONObject = JToken.Parse(result.result);
-                            result_message.code = JSONObject.statusCode;
-                            result_message.status = JSONObject.response.translated.statusTranslated;
-                            result_message.response = JSONObject.response.translated.messageTranslated;
+                            // statusTranslated and messageTranslated; no answer, or any other body,
+                            // fails this row and the import goes on.
+                            try
+                            {
+                                dynamic JSONObject = JToken.Parse(result.result);
+                                result_message.code = JSONObject.statusCode;
+                                result_message.status = JSONObject.response.translated.statusTranslated;
+                                result_message.response = JSONObject.response.translated.messageTranslated;
+                            }
+                            catch (Exception ex)
+                            {
+                                result_message.status = "FAILURE";
+                                result_message.response = result.errorMessage ?? ex.Message;
+                            }
 
                             // Only the exact status "SUCCESS" counts as a success.
                             if (result_message.status == "SUCCESS")
@@ -163,6 +176,12 @@ namespace HTTPWebCallApplication
 
         private async void btnValueMappingDelete_Click(object sender, EventArgs e)
         {
+            // Without a selected cell, SelectedCells[0] would throw.
+            if (this.DGVValueMapping.SelectedCells.Count == 0)
+            {
+                return;
+            }
+
             //find selected value mapping
             int selectedrowindex = this.DGVValueMapping.SelectedCells[0].RowIndex;
             DataGridViewRow selectedRow = this.DGVValueMapping.Rows[selectedrowindex];
@@ -172,8 +191,8 @@ namespace HTTPWebCallApplication
             {
                 //delete selected value mapping
                 string apisuffix = "api/provisioning/valuemapping";
-                // The DELETE body is a JSON array holding the one name.
-                string bodypayload = "[\"" + cellValue + "\"]";
+                // The DELETE body is a JSON array holding the one name, quoted and escaped.
+                string bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
 
                 Form1.HTTPResults result;
                 result = await HTTPDELETEAsync(this.txtUrl.Text, apisuffix, bodypayload, this.txtAccessToken.Text);
@@ -181,22 +200,31 @@ namespace HTTPWebCallApplication
                 this.txtResults.Text = result.result;
                 this.txtResultCode.Text = result.code.ToString();
 
-                JObject jsonresult = JObject.Parse(result.result);
-                string httpstatuscode = jsonresult.Value<string>("statusCode");
-                string httpstatus = jsonresult.Value<string>("status");
-                JObject httpresponse = jsonresult.Value<JObject>("response");
+                // No answer, or a body that is not the expected JSON, is reported as not deleted.
+                try
+                {
+                    JObject jsonresult = JObject.Parse(result.result);
+                    string httpstatuscode = jsonresult.Value<string>("statusCode");
+                    string httpstatus = jsonresult.Value<string>("status");
+                    JObject httpresponse = jsonresult.Value<JObject>("response");
 
-                // This is the statusCode field in the body, not the HTTP code. Any value other
-                // than "500" or "200" shows nothing and leaves the grid as it is.
-                if (httpstatuscode == "500")
-                {
-                    MessageBox.Show("Something went wrong. \nResult: " + httpstatus + "\n\nMessage: " + httpresponse["message"]["code"], "Value Mapping not deleted", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    GetValueMappings();
+                    // This is the statusCode field in the body, not the HTTP code. Any value other
+                    // than "500" or "200" shows nothing and leaves the grid as it is.
+                    if (httpstatuscode == "500")
+                    {
+                        MessageBox.Show("Something went wrong. \nResult: " + httpstatus + "\n\nMessage: " + httpresponse["message"]["code"], "Value Mapping not deleted", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        GetValueMappings();
+                    }
+                    else if (httpstatuscode == "200")
+                    {
+                        MessageBox.Show("Result code: " + result.code.ToString() + "\nValue Mapping is deleted!", "Value Mapping deleted", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        GetValueMappings();
+                    }
                 }
-                else if (httpstatuscode == "200")
+                catch (Exception ex)
                 {
-                    MessageBox.Show("Result code: " + result.code.ToString() + "\nValue Mapping is deleted!", "Value Mapping deleted", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    GetValueMappings();
+                    log.Error("Error while deleting the value mapping. " + ex.Message);
+                    MessageBox.Show("Something went wrong. \nResult code: " + result.code.ToString() + " | " + (result.errorMessage ?? result.result), "Value Mapping not deleted", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 

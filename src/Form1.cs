@@ -323,8 +323,8 @@ namespace HTTPWebCallApplication
             {
                 string apisuffix = "api/provisioning/template/switch";
                 // The endpoint takes a JSON array of template names. Here it holds exactly one
-                // name.
-                string bodypayload = "[\"" + cellValue + "\"]";
+                // name, quoted and escaped.
+                string bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
                 HTTPResults result = await HTTPDELETEAsync(txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
                 txtResults.Text = result.result;
                 txtResultCode.Text = result.code.ToString();
@@ -520,7 +520,7 @@ namespace HTTPWebCallApplication
                     if (response.Content == null)
                     {
                         response.Content = new StringContent("");
-                        response.Headers.Add("Content-Type", "application/json");
+                        response.Content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                     }
 
                     using (System.Net.Http.HttpContent content = response.Content)

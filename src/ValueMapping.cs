@@ -38,6 +38,12 @@ namespace HTTPWebCallApplication
         List<TextBox> generatedTextboxes = new List<TextBox>();
         List<Label> generatedLabels = new List<Label>();
 
+        /// <summary>
+        /// Counts the variable requests, so only the answer to the latest one makes fields when
+        /// the template is changed again before an answer came.
+        /// </summary>
+        int variableRequests = 0;
+
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
@@ -143,7 +149,7 @@ namespace HTTPWebCallApplication
                     if (response.Content == null)
                     {
                         response.Content = new System.Net.Http.StringContent("");
-                        response.Headers.Add("Content-Type", "application/json");
+                        response.Content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
                     }
 
                     using (System.Net.Http.HttpContent content = response.Content)
@@ -172,20 +178,34 @@ namespace HTTPWebCallApplication
 
         private async void GetValueMappingData()
         {
-            string apisuffix = "api/provisioning/template/variables?templateName=" + CBValueMappingTemplateName.Text;
+            int request = ++variableRequests;
+            string apisuffix = "api/provisioning/template/variables?templateName=" + Uri.EscapeDataString(CBValueMappingTemplateName.Text);
             HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
-
-            dynamic JSONObject = JToken.Parse(result.result);
-
-            // Expects a body shaped {"response":{"data":...}}. Each data entry adds one field,
-            // named by its Value.
-            dynamic objresponse = JSONObject.response.data;
-            if (objresponse != null)
+            if (request != variableRequests)
             {
-                foreach (var item in objresponse)
+                return;
+            }
+
+            // No answer, or a body that is not the expected JSON, is shown instead of ending the
+            // program.
+            try
+            {
+                dynamic JSONObject = JToken.Parse(result.result);
+
+                // Expects a body shaped {"response":{"data":...}}. Each data entry adds one field,
+                // named by its Value.
+                dynamic objresponse = JSONObject.response.data;
+                if (objresponse != null)
                 {
-                    CreateInputFields(item.Value);
+                    foreach (var item in objresponse)
+                    {
+                        CreateInputFields(item.Value);
+                    }
                 }
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Something went wrong. \r\nResult code: " + result.code + " | " + (result.errorMessage ?? result.result), "Switch Template", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -256,22 +276,30 @@ namespace HTTPWebCallApplication
                 httppayload = httppayload + JsonConvert.ToString(generatedLabels[i - 1].Text) + ": " + JsonConvert.ToString(generatedTextboxes[i - 1].Text) + ", ";
             }
 
-            httppayload += "} }";
-
-            // Drops the comma after the last pair: { "a": "1", "b": "2", } } becomes { "a": "1",
-            // "b": "2"} }. With no fields the text is { } } and nothing changes.
-            httppayload = httppayload.Replace(", }", "}");
+            // Drops the comma after the last pair only, so the escaped names and values stay as
+            // typed: { "a": "1", "b": "2", becomes { "a": "1", "b": "2"} }. With no fields the
+            // text is {} }.
+            httppayload = httppayload.TrimEnd(',', ' ') + "} }";
 
             log.Debug("Payload: " + httppayload);
 
             HTTPResults result = await HTTPPOSTAsync(url, "api/provisioning/valuemapping", httppayload, token);
             HTTPResultMessage result_message = new HTTPResultMessage();
 
-            dynamic JSONObject = JToken.Parse(result.result);
+            // No answer, or a body that is not JSON, is shown and the dialog stays open.
+            try
+            {
+                dynamic JSONObject = JToken.Parse(result.result);
 
-            result_message.code = JSONObject.statusCode;
-            result_message.status = JSONObject.status;
-            result_message.response = JSONObject.response;
+                result_message.code = JSONObject.statusCode;
+                result_message.status = JSONObject.status;
+                result_message.response = JSONObject.response;
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Something went wrong. \r\nResult code: " + result.code + " | " + (result.errorMessage ?? result.result), "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             // statusCode comes from the response body and is compared as text. 200 and 201 close
             // the dialog; any other value leaves it open and shows the service's response.

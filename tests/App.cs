@@ -46,6 +46,7 @@ namespace HTTPWebCallApplication.Tests
 
             Form = new Form1();
             Form.Show();
+            SynchronizationContext.SetSynchronizationContext(new Catching(Form, e => Messages.Add("unhandled " + e.GetType().Name + ": " + e.Message)));
             timer.Tick += (s, e) => Answer();
             timer.Start();
             if (login)
@@ -61,6 +62,9 @@ namespace HTTPWebCallApplication.Tests
             if (password == Password)
                 WaitFor(() => new[] { "DGVProvisioning", "DGVSwitchTemplates", "DGVDevices", "DGVManagementUser" }.All(g => Grid(g).Rows.Count > 0) && Get<Button>("btnGetDevices").Enabled, "login");
         }
+
+        /// <summary>Stops the server stand-in, as when the server goes away or the network fails.</summary>
+        public void StopServer() => server.Dispose();
 
         public T Get<T>(string field) => (T)Field(Form, field);
 
@@ -206,13 +210,49 @@ namespace HTTPWebCallApplication.Tests
             return true;
         }
 
+        /// <summary>
+        /// Posts to the window's message loop like the one Windows Forms installs, but records an
+        /// error that escapes an async void handler, which Mono drops where Windows ends the program.
+        /// </summary>
+        sealed class Catching : SynchronizationContext
+        {
+            readonly Control control;
+            readonly Action<Exception> report;
+
+            public Catching(Control control, Action<Exception> report)
+            {
+                this.control = control;
+                this.report = report;
+            }
+
+            public override void Post(SendOrPostCallback d, object state) => control.BeginInvoke((Action)(() =>
+            {
+                try
+                {
+                    d(state);
+                }
+                catch (Exception e)
+                {
+                    report(e);
+                }
+            }));
+
+            public override void Send(SendOrPostCallback d, object state) => control.Invoke(d, state);
+
+            public override SynchronizationContext CreateCopy() => this;
+        }
+
         public void Dispose()
         {
+            // Loads that a job started last finish here, so none reports into the next test.
+            DateTime settled = DateTime.Now.AddMilliseconds(200);
+            WaitFor(() => DateTime.Now > settled, "the last loads");
             timer.Dispose();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 f.Dispose();
             Application.DoEvents();
             server.Dispose();
+            Assert.IsEmpty(Messages.Where(m => m.StartsWith("unhandled ")), "errors that escaped a handler");
         }
     }
 }

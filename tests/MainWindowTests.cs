@@ -82,6 +82,8 @@ namespace HTTPWebCallApplication.Tests
                 app.Show(filter);
                 filter.Text = "core";
                 Assert.AreEqual(new[] { "SN1003C" }, app.Column("DGVDevices", "serialNumber"));
+                filter.Text = "[";
+                Assert.AreEqual(0, app.Grid("DGVDevices").Rows.Count);
                 filter.Text = "";
                 Assert.AreEqual(3, app.Grid("DGVDevices").Rows.Count);
             }
@@ -100,6 +102,24 @@ namespace HTTPWebCallApplication.Tests
                     app.Click(refresh.Item1);
                     app.WaitFor(() => app.Grid(refresh.Item2).Rows.Count > 0, refresh.Item1);
                 }
+            }
+        }
+
+        [Test]
+        public void NothingSelected_GridButtonsDoNothing()
+        {
+            using (var app = new App())
+            {
+                var buttons = new[] { ("DGVManagementUser", "btnManagementUserEdit"), ("DGVManagementUser", "btnDeleteManagementUser"),
+                    ("DGVSwitchTemplates", "btnSTOpenTemplate"), ("DGVValueMapping", "btnValueMappingDelete") };
+                foreach (var button in buttons)
+                {
+                    app.Show(app.Grid(button.Item1));
+                    app.Grid(button.Item1).ClearSelection();
+                    app.Click(button.Item2);
+                }
+                Application.DoEvents();
+                Assert.IsEmpty(app.Messages);
             }
         }
 

@@ -98,7 +98,7 @@ namespace HTTPWebCallApplication.Tests
                 Assert.AreEqual("SN1001A,COMPLETED,access-switch,access-floor1,default-mgmt,", lines[1]);
                 Assert.AreEqual(3, lines.Length);
 
-                File.WriteAllLines(csv, new[] { lines[0], "SN1003C,,core-switch,,default-mgmt,", "SN1004D,,no-such-template,,default-mgmt,", lines[1] });
+                File.WriteAllLines(csv, new[] { lines[0], "SN1003C,,core-switch,,default-mgmt,", "SN1004D,,no-such-template,,default-mgmt,", lines[1], "SN1005E,,core-switch" });
                 app.Files.Enqueue(csv);
                 app.Click("btnImportRules");
                 app.WaitForMessage("Import finished");
@@ -106,7 +106,8 @@ namespace HTTPWebCallApplication.Tests
                 StringAssert.Contains("SN1003C: SUCCESS", log);
                 StringAssert.Contains("SN1004D: Invalid paramter. Provisioning Template : False", log);
                 StringAssert.Contains("SN1001A: FAILURE", log);
-                StringAssert.EndsWith("Success: 1 | Failure: 2\r\n", log);
+                StringAssert.Contains("SN1005E: Invalid paramter. Provisioning Template : True; Management User Template : False", log);
+                StringAssert.EndsWith("Success: 1 | Failure: 3\r\n", log);
                 Assert.AreEqual(log, app.Get<TextBox>("txtProvisioningRulesDebug").Text);
                 app.WaitFor(() => Rule(app, "SN1003C", "Provisioning Template") == "core-switch", "imported rule");
 
@@ -115,6 +116,23 @@ namespace HTTPWebCallApplication.Tests
                 app.Click("btnImportRules");
                 app.WaitFor(() => app.Messages.Count(m => m.Contains("Import finished")) == 2, "second import");
                 StringAssert.EndsWith("Success: 0 | Failure: 0\r\n", File.ReadAllText(app.Form.LogFolder + "\\ProvisioningRules_last_import_result.txt"));
+            }
+        }
+
+        [Test]
+        public void Import_ServerGone_FailsTheRuleAndFinishes()
+        {
+            using (var app = new App())
+            {
+                string csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
+                File.WriteAllLines(csv, new[] { "Serial Number,Provisioning State,Provisioning Template,Value Mapping,Mgt User Template,", "SN1003C,,core-switch,,default-mgmt," });
+                app.StopServer();
+                app.Files.Enqueue(csv);
+                app.Click("btnImportRules");
+                app.WaitForMessage("Import finished");
+                string log = File.ReadAllText(app.Form.LogFolder + "\\ProvisioningRules_last_import_result.txt");
+                StringAssert.Contains("SN1003C: FAILURE: ", log);
+                StringAssert.EndsWith("Success: 0 | Failure: 1\r\n", log);
             }
         }
     }

@@ -93,6 +93,18 @@ namespace HTTPWebCallApplication.Tests
         }
 
         [Test]
+        public void ManagementUser_EditWithTheServerGone_ReportsTheError()
+        {
+            using (var app = new App())
+            {
+                app.Select("DGVManagementUser", "Name", "default-mgmt");
+                app.StopServer();
+                app.Click("btnManagementUserEdit");
+                app.WaitForMessage("Exception: ");
+            }
+        }
+
+        [Test]
         public void ManagementUser_NewWithATakenNameIsRefused()
         {
             using (var app = new App())
