@@ -27,7 +27,6 @@ namespace HTTPWebCallApplication
                 JToken JSONObject = JToken.Parse(result.result);
                 var objresponse = ((dynamic)JSONObject).response;
                 DataTable dt = new DataTable();
-                dt = new DataTable();
                 dt.Columns.Add("Name");
                 dt.Columns.Add("Type");
                 dt.Columns.Add("MacAddress");

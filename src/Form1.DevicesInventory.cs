@@ -34,17 +34,12 @@ namespace HTTPWebCallApplication
             toolStripStatusLabel.Text = "Getting devices inventory...";
             if (Properties.Settings.Default.omnivista == "ovcirrus4")
             {
-                // URL
-                var apisuffix = "";
-                HTTPResults result;
-
-
-                apisuffix = "api/inventory/license/devices";
+                var apisuffix = "api/inventory/license/devices";
 
                 var bodypayload = "{\"DeviceListForChoosingLicense\": {\"tenantId\": \"\",\"subscriptionType\": \"\"}}";
                 // The request is awaited outside the try, so an exception thrown by the HTTP call
                 // itself skips the sign-out handling below.
-                result = await HTTPPOSTAsync(txtUrl.Text, apisuffix, bodypayload,  txtAccessToken.Text);
+                HTTPResults result = await HTTPPOSTAsync(txtUrl.Text, apisuffix, bodypayload,  txtAccessToken.Text);
                 try
                 {
                     dynamic JSONObject = JToken.Parse(result.result);
@@ -130,14 +125,9 @@ namespace HTTPWebCallApplication
             }
             else if (Properties.Settings.Default.omnivista == "ov2500")
             {
-                // URL
-                var apisuffix = "";
-                HTTPResults result;
+                var apisuffix = "api/devices?fieldSetName=discovery";
 
-
-                apisuffix = "api/devices?fieldSetName=discovery";
-
-                result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
+                HTTPResults result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
                 try
                 {
                     dynamic JSONObject = JToken.Parse(result.result);

@@ -140,8 +140,7 @@ namespace HTTPWebCallApplication
                 // the control; the enable and remove calls below reach it through the same index.
                 this.tabControl1.TabPages.Insert(6, this.TPDebug);
 
-                TabControl tabctl = tabControl1;
-                Form1.EnableTab(tabctl.TabPages[6], true);
+                EnableTab(tabControl1.TabPages[6], true);
                 this.label4.Visible = true;
                 this.label7.Visible = true;
                 this.txtAccessToken.Visible = true;
@@ -155,10 +154,9 @@ namespace HTTPWebCallApplication
             }
             else
             {
-                TabControl tabctl = tabControl1;
                 // The page is disabled while still at index 6, before Remove takes it out of the
                 // collection.
-                Form1.EnableTab(tabctl.TabPages[6], false);
+                EnableTab(tabControl1.TabPages[6], false);
                 this.tabControl1.TabPages.Remove(this.TPDebug);
                 this.label4.Visible = false;
                 this.label7.Visible = false;

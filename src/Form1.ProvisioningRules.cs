@@ -30,7 +30,7 @@ namespace HTTPWebCallApplication
                 dynamic JSONObject = JToken.Parse(result.result);
                 var objresponse = JSONObject.response.data;
                 ////Fill Datagrid
-                dt_provisioningrules = new DataTable(); ;
+                dt_provisioningrules = new DataTable();
                 dt_provisioningrules.Columns.Add("Instance ID");
                 dt_provisioningrules.Columns.Add("Serial Number");
                 dt_provisioningrules.Columns.Add("Provisioning State");

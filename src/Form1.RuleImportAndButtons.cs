@@ -26,8 +26,6 @@ namespace HTTPWebCallApplication
             if (dialog.ShowDialog() != DialogResult.OK)
                 return;
 
-            var info = new FileInfo(dialog.FileName);
-
             string outputresultfile = LogFolder + "\\ProvisioningRules_last_import_result.txt";
             FileInfo fileinfo = new FileInfo(outputresultfile);
             if (!fileinfo.Exists)
@@ -81,11 +79,10 @@ namespace HTTPWebCallApplication
                         // import this new rule
                         P[i] = new XMLProvisioningRules();
                         P[i].SetInfo(line[0], line[1], line[3], line[4]);
-                        string httppayload;
                         // JsonConvert.ToString quotes and escapes each CSV field, so a quote or
                         // backslash stays part of the value; writeMemory is sent as the string
                         // "true".
-                        httppayload = "{\"serialOrMac\": "
+                        string httppayload = "{\"serialOrMac\": "
                             + JsonConvert.ToString(line[0]) + ",\"provisioningTemplate\": "
                             + JsonConvert.ToString(line[2]) + ",\"valueMapping\": "
                             + JsonConvert.ToString(line[3]) + ",\"mgmtUsersTemplate\": "

@@ -23,7 +23,6 @@ namespace HTTPWebCallApplication
             if (dlg.ShowDialog() != DialogResult.OK)
                 return;
 
-            FileInfo fi = new System.IO.FileInfo(dlg.FileName);
             string outputresultfile = LogFolder + "\\ValueMapping_last_import_result.txt";
 
             System.IO.FileInfo fileinfo = new System.IO.FileInfo(outputresultfile);
@@ -49,10 +48,8 @@ namespace HTTPWebCallApplication
             VMprogressBar_Import.Step = 1;
 
             List<string> fields = new List<string>();
-            int import_success;
-            int import_failure;
-            import_success = 0;
-            import_failure = 0;
+            int import_success = 0;
+            int import_failure = 0;
 
             for (int i = 0; i < maxlines; i++)
             {
@@ -117,8 +114,7 @@ namespace HTTPWebCallApplication
                         if (provisioning_template_exists)
                         {
 
-                            Form1.HTTPResults result;
-                            result = await HTTPPOSTAsync(this.txtUrl.Text, "api/provisioning/valuemapping", httppayload, this.txtAccessToken.Text);
+                            HTTPResults result = await HTTPPOSTAsync(this.txtUrl.Text, "api/provisioning/valuemapping", httppayload, this.txtAccessToken.Text);
 
                             Form1.HTTPResultMessage result_message = new Form1.HTTPResultMessage();
 
@@ -194,8 +190,7 @@ namespace HTTPWebCallApplication
                 // The DELETE body is a JSON array holding the one name, quoted and escaped.
                 string bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
 
-                Form1.HTTPResults result;
-                result = await HTTPDELETEAsync(this.txtUrl.Text, apisuffix, bodypayload, this.txtAccessToken.Text);
+                HTTPResults result = await HTTPDELETEAsync(this.txtUrl.Text, apisuffix, bodypayload, this.txtAccessToken.Text);
 
                 this.txtResults.Text = result.result;
                 this.txtResultCode.Text = result.code.ToString();

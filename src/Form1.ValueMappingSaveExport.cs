@@ -70,10 +70,9 @@ namespace HTTPWebCallApplication
                 // name, template and a single mapping column X it gives {"name": "a", "template":
                 // "b", "valueMapping": { "X": "c"} }.
                 httppayload = httppayload.TrimEnd(',', ' ') + (row.Cells.Count > 2 ? "} }" : "}");
-                Form1.HTTPResults result;
                 try
                 {
-                    result = await HTTPPUTAsync(txtUrl.Text, http_post_path, httppayload, txtAccessToken.Text);
+                    HTTPResults result = await HTTPPUTAsync(txtUrl.Text, http_post_path, httppayload, txtAccessToken.Text);
                     dynamic JSONObject = JToken.Parse(result.result);
                     dynamic objresponse = JSONObject.response;
                     dynamic objerror = JSONObject.errorResponse;
