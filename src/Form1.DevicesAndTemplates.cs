@@ -24,8 +24,8 @@ namespace HTTPWebCallApplication
                 txtResultCode.Text = result.code.ToString();
                 // The body is parsed whatever the status code, so a non-JSON error body ends in
                 // the catch block after the raw text and code are already shown.
-                JToken JSONObject = JToken.Parse(result.result);
-                var objresponse = ((dynamic)JSONObject).response;
+                dynamic JSONObject = JToken.Parse(result.result);
+                var objresponse = JSONObject.response;
                 DataTable dt = new DataTable();
                 dt.Columns.Add("Name");
                 dt.Columns.Add("Type");
@@ -74,8 +74,8 @@ namespace HTTPWebCallApplication
                 {
                     string apisuffix = "api/provisioning/template/" + Uri.EscapeDataString(cellValue);
                     var result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
-                    JToken JSONObject = JToken.Parse(result.result);
-                    dynamic objresponse = ((dynamic)JSONObject).response.data;
+                    dynamic JSONObject = JToken.Parse(result.result);
+                    dynamic objresponse = JSONObject.response.data;
                     string templateoutput = objresponse.commandString;
                     // The service returns Unix line endings; they are turned into CRLF so a
                     // Windows text box shows separate lines.
@@ -126,11 +126,10 @@ namespace HTTPWebCallApplication
             // token was found.
             try
             {
-                JToken JSONObject = JToken.Parse(json);
-                var objresponse = ((dynamic)JSONObject).accessToken;
+                dynamic JSONObject = JToken.Parse(json);
                 // Assigning the dynamic value to a string throws when "accessToken" is not a
                 // string, which also ends in the empty-string return.
-                string accessToken = objresponse;
+                string accessToken = JSONObject.accessToken;
                 return accessToken;
             }
             catch (Exception)
@@ -147,9 +146,9 @@ namespace HTTPWebCallApplication
                 string apisuffix = "api/provisioning/template";
                 var result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
                 txtResults.Text = result.result;
-                JToken JSONObject = JToken.Parse(result.result);
+                dynamic JSONObject = JToken.Parse(result.result);
                 // Unlike the device list, templates sit under "response.data".
-                var objresponse = ((dynamic)JSONObject).response.data;
+                var objresponse = JSONObject.response.data;
                 // A new table replaces the old one on every call, so the grid and combobox show
                 // only the latest result.
                 dt_switchtemplates = new DataTable();

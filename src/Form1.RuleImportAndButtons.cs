@@ -320,8 +320,8 @@ namespace HTTPWebCallApplication
             txtResults.Text = result.result;
             txtResultCode.Text = result.code.ToString();
 
-            // Compares the enum name, so only HTTP 200 counts as a successful logout.
-            if (result.code.ToString() == "OK")
+            // Only HTTP 200 counts as a successful logout.
+            if (result.code == HttpStatusCode.OK)
             {
                 toolStripStatusLabel.Text = "Logged out";
                 txtAccessToken.Text = "";

@@ -206,7 +206,7 @@ namespace HTTPWebCallApplication
                 txtAccessToken.Text = JSONAccessToken(result.result);
 
                 // if login is succesfull then continue
-                if (result.code.ToString() == "OK")
+                if (result.code == HttpStatusCode.OK)
                 {
                     toolStripStatusLabel.Text = "Logged in. Getting data...";
                     // Each loader has its own empty catch, so a failure in one still lets the next
