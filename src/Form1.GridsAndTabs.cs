@@ -137,10 +137,10 @@ namespace HTTPWebCallApplication
             if (chbDebug.Checked == true)
             {
                 // The debug page is put back at index 6, which needs at least six pages already in
-                // the control; the enable and remove calls below reach it through the same index.
+                // the control.
                 this.tabControl1.TabPages.Insert(6, this.TPDebug);
 
-                EnableTab(tabControl1.TabPages[6], true);
+                EnableTab(TPDebug, true);
                 this.label4.Visible = true;
                 this.label7.Visible = true;
                 this.txtAccessToken.Visible = true;
@@ -154,9 +154,8 @@ namespace HTTPWebCallApplication
             }
             else
             {
-                // The page is disabled while still at index 6, before Remove takes it out of the
-                // collection.
-                EnableTab(tabControl1.TabPages[6], false);
+                // The page is disabled before Remove takes it out of the collection.
+                EnableTab(TPDebug, false);
                 this.tabControl1.TabPages.Remove(this.TPDebug);
                 this.label4.Visible = false;
                 this.label7.Visible = false;

@@ -328,11 +328,11 @@ namespace HTTPWebCallApplication
 
                 // Every tab but the first is disabled, leaving only the first reachable after
                 // logout.
-                EnableTab(tabControl1.TabPages[1], false);
-                EnableTab(tabControl1.TabPages[2], false);
-                EnableTab(tabControl1.TabPages[3], false);
-                EnableTab(tabControl1.TabPages[4], false);
-                EnableTab(tabControl1.TabPages[5], false);
+                EnableTab(TPDevices, false);
+                EnableTab(TPProvisioning, false);
+                EnableTab(TPSwitchTemplates, false);
+                EnableTab(TPManagementUser, false);
+                EnableTab(TPValueMappings, false);
 
                 // Clearing the shared client's headers keeps later requests from sending the old
                 // token.

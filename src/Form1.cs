@@ -129,7 +129,7 @@ namespace HTTPWebCallApplication
             InitializeComponent();
             log.Info("Application started");
             // Enable or Disable tabs im designer
-            EnableTab(tabControl1.TabPages[5], false);
+            EnableTab(TPValueMappings, false);
             tabControl1.TabPages.Remove(TPDebug);
             // Results gone
             label4.Visible = false;
@@ -137,11 +137,11 @@ namespace HTTPWebCallApplication
             txtAccessToken.Visible = false;
             txtTenantID.Visible = false;
             // Enable and Disable tabs
-            EnableTab(tabControl1.TabPages[1], false);
-            EnableTab(tabControl1.TabPages[2], false);
-            EnableTab(tabControl1.TabPages[3], false);
-            EnableTab(tabControl1.TabPages[4], false);
-            EnableTab(tabControl1.TabPages[5], false);
+            EnableTab(TPDevices, false);
+            EnableTab(TPProvisioning, false);
+            EnableTab(TPSwitchTemplates, false);
+            EnableTab(TPManagementUser, false);
+            EnableTab(TPValueMappings, false);
 
             toolStripStatusLabel.Text = "Not Connected";
 
@@ -260,11 +260,11 @@ namespace HTTPWebCallApplication
                     GetManagementUsers();
 
                     // enable all the tabs which need login credentials
-                    EnableTab(tabControl1.TabPages[1], true);
-                    EnableTab(tabControl1.TabPages[2], true);
-                    EnableTab(tabControl1.TabPages[3], true);
-                    EnableTab(tabControl1.TabPages[4], true);
-                    EnableTab(tabControl1.TabPages[5], true);
+                    EnableTab(TPDevices, true);
+                    EnableTab(TPProvisioning, true);
+                    EnableTab(TPSwitchTemplates, true);
+                    EnableTab(TPManagementUser, true);
+                    EnableTab(TPValueMappings, true);
                 }
                 else
                 {
