@@ -125,11 +125,11 @@ namespace HTTPWebCallApplication
                 return;
             }
 
-            // The value read is from the Name column and is passed on as the template id.
+            // The value read is from the Name column and names the template to open.
             int selectedrow = DGVSwitchTemplates.SelectedCells[0].RowIndex;
             DataGridViewRow dataGridViewRow = DGVSwitchTemplates.Rows[selectedrow];
-            string UUID = Convert.ToString(dataGridViewRow.Cells["Name"].Value);
-            GetProvisioningTemplate(UUID);
+            string templateName = Convert.ToString(dataGridViewRow.Cells["Name"].Value);
+            GetProvisioningTemplate(templateName);
         }
 
         private void chbDebug_CheckedChanged(object sender, EventArgs e)

@@ -41,8 +41,8 @@ namespace HTTPWebCallApplication
 
             // The first line is taken as a header and skipped; an empty file or a header-only file
             // leaves zero lines to import.
-            var xml_lines = File.ReadAllLines(dialog.FileName).Skip(1).ToList();
-            var maxlines = xml_lines.Count;
+            var csv_lines = File.ReadAllLines(dialog.FileName).Skip(1).ToList();
+            var maxlines = csv_lines.Count;
 
             progressBar_Import.Value = 0;
             progressBar_Import.Minimum = 0;
@@ -51,7 +51,7 @@ namespace HTTPWebCallApplication
             progressBar_Import.Maximum = Math.Max(0, maxlines - 1);
             progressBar_Import.Step = 1;
 
-            XMLProvisioningRules[] P = new XMLProvisioningRules[maxlines];
+            XMLProvisioningRules[] rules = new XMLProvisioningRules[maxlines];
             int import_success = 0;
             int import_failure = 0;
 
@@ -61,7 +61,7 @@ namespace HTTPWebCallApplication
                 // shifts the later columns; column 0 is serial or MAC, 2 the provisioning
                 // template, 3 the value mapping, 4 the management user template. A shorter row
                 // gets empty columns, which name no template.
-                var line = xml_lines[i].Split(',').ToList();
+                var line = csv_lines[i].Split(',').ToList();
                 while (line.Count < 5)
                     line.Add("");
                 // Rows with an empty first column are skipped and counted neither as success nor
@@ -77,8 +77,8 @@ namespace HTTPWebCallApplication
                     if (provisioning_template_exists && management_user_exists)
                     {
                         // import this new rule
-                        P[i] = new XMLProvisioningRules();
-                        P[i].SetInfo(line[0], line[1], line[3], line[4]);
+                        rules[i] = new XMLProvisioningRules();
+                        rules[i].SetInfo(line[0], line[1], line[3], line[4]);
                         // JsonConvert.ToString quotes and escapes each CSV field, so a quote or
                         // backslash stays part of the value; writeMemory is sent as the string
                         // "true".

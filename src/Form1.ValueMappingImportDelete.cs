@@ -38,8 +38,8 @@ namespace HTTPWebCallApplication
 
             // The first line is the header and every later line is a data row; lines with an empty
             // first cell are skipped, the header included.
-            List<string> xml_lines = System.IO.File.ReadAllLines(dlg.FileName).ToList();
-            int maxlines = xml_lines.Count;
+            List<string> csv_lines = System.IO.File.ReadAllLines(dlg.FileName).ToList();
+            int maxlines = csv_lines.Count;
             VMprogressBar_Import.Value = 0;
             VMprogressBar_Import.Minimum = 0;
             // The bar moves one step per line, plus one more per posted row; PerformStep stops at
@@ -55,7 +55,7 @@ namespace HTTPWebCallApplication
             {
                 // Values are split on every comma with no quote handling, so a value containing a
                 // comma shifts the columns after it.
-                List<string> line = xml_lines[i].Split(',').ToList();
+                List<string> line = csv_lines[i].Split(',').ToList();
                 // A row of one column gets an empty template column, which names no template.
                 if (line.Count < 2)
                     line.Add("");

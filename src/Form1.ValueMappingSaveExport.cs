@@ -27,7 +27,7 @@ namespace HTTPWebCallApplication
         /// </summary>
         private async void btnValueMappingSave_Click(object sender, EventArgs e)
         {
-            string http_post_path = "api/provisioning/valuemapping";
+            string http_put_path = "api/provisioning/valuemapping";
             string httppayload = "";
             txtValueMappingsDebug.Text = "";
 
@@ -72,7 +72,7 @@ namespace HTTPWebCallApplication
                 httppayload = httppayload.TrimEnd(',', ' ') + (row.Cells.Count > 2 ? "} }" : "}");
                 try
                 {
-                    HTTPResults result = await HTTPPUTAsync(txtUrl.Text, http_post_path, httppayload, txtAccessToken.Text);
+                    HTTPResults result = await HTTPPUTAsync(txtUrl.Text, http_put_path, httppayload, txtAccessToken.Text);
                     dynamic JSONObject = JToken.Parse(result.result);
                     dynamic objresponse = JSONObject.response;
                     dynamic objerror = JSONObject.errorResponse;
