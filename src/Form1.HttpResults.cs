@@ -12,19 +12,19 @@ using Newtonsoft.Json.Linq;
 
 namespace HTTPWebCallApplication
 {
-	public partial class Form1 : System.Windows.Forms.Form
+	public partial class Form1 : Form
 	{
 		/// <summary>
 		/// One client is shared by every form instance and call, so default headers or timeouts set
 		/// on it affect all requests.
 		/// </summary>
-		private static System.Net.Http.HttpClient client = new System.Net.Http.HttpClient();
+		private static HttpClient client = new HttpClient();
 
 		/// <summary>
 		/// The logger is named after the declaring type, so log4net configuration for this form's
 		/// namespace applies here.
 		/// </summary>
-		private static readonly ILog log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+		private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
 		public class HTTPResults
 		{

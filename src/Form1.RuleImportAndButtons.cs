@@ -359,7 +359,7 @@ namespace HTTPWebCallApplication
 
                 // The chosen platform is written to the settings object but not saved here, so it
                 // only persists if Save is called elsewhere.
-                HTTPWebCallApplication.Properties.Settings.Default.omnivista = "ovcirrus4";
+                Properties.Settings.Default.omnivista = "ovcirrus4";
             }
             else
             {
@@ -373,7 +373,7 @@ namespace HTTPWebCallApplication
             {
                 log.Info("OV2500 checked");
 
-                HTTPWebCallApplication.Properties.Settings.Default.omnivista = "ov2500";
+                Properties.Settings.Default.omnivista = "ov2500";
             }
             else
             {

@@ -25,20 +25,20 @@ namespace HTTPWebCallApplication
 
             string outputresultfile = LogFolder + "\\ValueMapping_last_import_result.txt";
 
-            System.IO.FileInfo fileinfo = new System.IO.FileInfo(outputresultfile);
+            FileInfo fileinfo = new FileInfo(outputresultfile);
             if (!fileinfo.Exists)
             {
-                System.IO.Directory.CreateDirectory(fileinfo.Directory.FullName);
+                Directory.CreateDirectory(fileinfo.Directory.FullName);
             }
 
 
             // Each import overwrites the result file, so it only ever holds the latest run.
-            System.IO.File.WriteAllText(outputresultfile, DateTime.Now.ToString() + "\r\n");
-            System.IO.File.AppendAllText(outputresultfile, "Import file: " + dlg.FileName + "\r\n");
+            File.WriteAllText(outputresultfile, DateTime.Now.ToString() + "\r\n");
+            File.AppendAllText(outputresultfile, "Import file: " + dlg.FileName + "\r\n");
 
             // The first line is the header and every later line is a data row; lines with an empty
             // first cell are skipped, the header included.
-            List<string> csv_lines = System.IO.File.ReadAllLines(dlg.FileName).ToList();
+            List<string> csv_lines = File.ReadAllLines(dlg.FileName).ToList();
             int maxlines = csv_lines.Count;
             VMprogressBar_Import.Value = 0;
             VMprogressBar_Import.Minimum = 0;
@@ -116,7 +116,7 @@ namespace HTTPWebCallApplication
 
                             HTTPResults result = await HTTPPOSTAsync(this.txtUrl.Text, "api/provisioning/valuemapping", httppayload, this.txtAccessToken.Text);
 
-                            Form1.HTTPResultMessage result_message = new Form1.HTTPResultMessage();
+                            HTTPResultMessage result_message = new HTTPResultMessage();
 
                             // The response body must hold statusCode and response.translated with
                             // statusTranslated and messageTranslated; no answer, or any other body,
@@ -144,13 +144,13 @@ namespace HTTPWebCallApplication
                                 import_failure++;
                             }
 
-                            System.IO.File.AppendAllText(outputresultfile, line[1] + ": " + result_message.status + ": " + result_message.response + "\r\n");
+                            File.AppendAllText(outputresultfile, line[1] + ": " + result_message.status + ": " + result_message.response + "\r\n");
                             VMprogressBar_Import.PerformStep();
                         }
                         else
                         {
                             import_failure++;
-                            System.IO.File.AppendAllText(outputresultfile, line[1] + ": Invalid paramter. Provisioning Template : " + provisioning_template_exists + "\r\n");
+                            File.AppendAllText(outputresultfile, line[1] + ": Invalid paramter. Provisioning Template : " + provisioning_template_exists + "\r\n");
                         }
                     }
 
@@ -159,9 +159,9 @@ namespace HTTPWebCallApplication
                 VMprogressBar_Import.PerformStep();
             }
 
-            System.IO.File.AppendAllText(outputresultfile, "Success: " + import_success.ToString() + " | Failure: " + import_failure.ToString() + "\r\n");
+            File.AppendAllText(outputresultfile, "Success: " + import_success.ToString() + " | Failure: " + import_failure.ToString() + "\r\n");
 
-            this.txtValueMappingsDebug.Text = System.IO.File.ReadAllText(LogFolder + "\\ValueMapping_last_import_result.txt");
+            this.txtValueMappingsDebug.Text = File.ReadAllText(LogFolder + "\\ValueMapping_last_import_result.txt");
 
             MessageBox.Show("Import finished", "Import", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
@@ -183,7 +183,7 @@ namespace HTTPWebCallApplication
             DataGridViewRow selectedRow = this.DGVValueMapping.Rows[selectedrowindex];
             string cellValue = Convert.ToString(selectedRow.Cells["Name"].Value);
 
-            if (MessageBox.Show("Are you sure to delete the value mapping " + cellValue, "Delete Value Mapping", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+            if (MessageBox.Show("Are you sure to delete the value mapping " + cellValue, "Delete Value Mapping", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 //delete selected value mapping
                 string apisuffix = "api/provisioning/valuemapping";

@@ -98,7 +98,7 @@ namespace HTTPWebCallApplication
                     DGVValueMapping.Columns["templateName"].ReadOnly = true;
                     DGVValueMapping.Columns["templateName"].HeaderText = "Switch Template";
 
-                    DGVValueMapping.Sort(DGVValueMapping.Columns["name"], System.ComponentModel.ListSortDirection.Ascending);
+                    DGVValueMapping.Sort(DGVValueMapping.Columns["name"], ListSortDirection.Ascending);
                     DGVValueMapping.AutoResizeColumns();
                     DGVValueMapping.Refresh();
                 }
