@@ -3,9 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Net.Http;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -6,16 +6,10 @@ using System.Windows.Forms;
 using System.Net;
 using System.Collections.Generic;
 using System.Net.Http;
-using System.Net.NetworkInformation;
 using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using System.Runtime.CompilerServices;
-using Microsoft.CSharp.RuntimeBinder;
 using System.Diagnostics;
-using System.Net.WebSockets;
-using System.Data.Common;
-using Microsoft.CSharp;
 using System.ComponentModel;
 
 namespace HTTPWebCallApplication

@@ -1,12 +1,8 @@
 using System;
 using System.Net.Http;
 using System.Reflection;
-using System.Runtime;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using CefSharp;
 using log4net;
-using log4net.Config;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -1,4 +1,3 @@
-using CefSharp;
 using HTTPWebCallApplication.Properties;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,5 +1,3 @@
-using CefSharp;
-using CefSharp.WinForms;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -9,9 +7,6 @@ using System.Net.Http;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using Formatting = Newtonsoft.Json.Formatting;
-using log4net.Core;
-using HTTPWebCallApplication;
 
 namespace HTTPWebCallApplication
 {
