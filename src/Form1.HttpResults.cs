@@ -79,18 +79,47 @@ namespace HTTPWebCallApplication
 			}
 
 			/// <summary>
-			/// Reads a write result as btnImportRules_Click does, shows it under the given caption
-			/// and tells whether the status was SUCCESS. The dialogs use it to decide whether to close.
+			/// Reads a write result from statusCode and response.translated. Throws when there was
+			/// no answer, or the body is not JSON or lacks these paths.
+			/// </summary>
+			private static HTTPResultMessage Parse(HTTPResults result)
+			{
+				dynamic JSONObject = JToken.Parse(result.result);
+				HTTPResultMessage result_message = new HTTPResultMessage();
+				result_message.code = JSONObject.statusCode;
+				result_message.status = JSONObject.response.translated.statusTranslated;
+				result_message.response = JSONObject.response.translated.messageTranslated;
+				return result_message;
+			}
+
+			/// <summary>
+			/// Reads a write result for the imports: no answer, or a body that Parse cannot read,
+			/// gives the status FAILURE with the error as the response.
+			/// </summary>
+			public static HTTPResultMessage Read(HTTPResults result)
+			{
+				try
+				{
+					return Parse(result);
+				}
+				catch (Exception ex)
+				{
+					HTTPResultMessage result_message = new HTTPResultMessage();
+					result_message.status = "FAILURE";
+					result_message.response = result.errorMessage ?? ex.Message;
+					return result_message;
+				}
+			}
+
+			/// <summary>
+			/// Shows a write result under the given caption and tells whether the status was
+			/// SUCCESS. The dialogs use it to decide whether to close.
 			/// </summary>
 			public static bool Show(HTTPResults result, string caption)
 			{
 				try
 				{
-					dynamic JSONObject = JToken.Parse(result.result);
-					HTTPResultMessage result_message = new HTTPResultMessage();
-					result_message.code = JSONObject.statusCode;
-					result_message.status = JSONObject.response.translated.statusTranslated;
-					result_message.response = JSONObject.response.translated.messageTranslated;
+					HTTPResultMessage result_message = Parse(result);
 					bool success = result_message.status == "SUCCESS";
 					MessageBox.Show("Result code: " + result_message.code + "\r\nStatus: " + result_message.status + "\r\n" + result_message.response, caption, MessageBoxButtons.OK, success ? MessageBoxIcon.Information : MessageBoxIcon.Error);
 					return success;

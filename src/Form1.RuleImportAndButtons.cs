@@ -89,22 +89,9 @@ namespace HTTPWebCallApplication
 
                         HTTPResults result = await HTTPPOSTAsync(txtUrl.Text, "api/provisioning/template/rule", httppayload, txtAccessToken.Text);
 
-                        HTTPResultMessage result_message = new HTTPResultMessage();
-                        // The body is expected to carry statusCode and response.translated; no
-                        // answer, or a body that is not JSON or lacks these paths, fails this rule
-                        // and the import goes on.
-                        try
-                        {
-                            dynamic JSONObject = JToken.Parse(result.result);
-                            result_message.code = JSONObject.statusCode;
-                            result_message.status = JSONObject.response.translated.statusTranslated;
-                            result_message.response = JSONObject.response.translated.messageTranslated;
-                        }
-                        catch (Exception ex)
-                        {
-                            result_message.status = "FAILURE";
-                            result_message.response = result.errorMessage ?? ex.Message;
-                        }
+                        // No answer, or a body without statusCode and response.translated, fails
+                        // this rule and the import goes on.
+                        HTTPResultMessage result_message = HTTPResultMessage.Read(result);
 
                         // Only the translated status string "SUCCESS" counts as success; any other
                         // status, whatever the HTTP code, is a failure.

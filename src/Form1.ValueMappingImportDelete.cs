@@ -116,23 +116,9 @@ namespace HTTPWebCallApplication
 
                             HTTPResults result = await HTTPPOSTAsync(this.txtUrl.Text, "api/provisioning/valuemapping", httppayload, this.txtAccessToken.Text);
 
-                            HTTPResultMessage result_message = new HTTPResultMessage();
-
-                            // The response body must hold statusCode and response.translated with
-                            // statusTranslated and messageTranslated; no answer, or any other body,
+                            // No answer, or a body without statusCode and response.translated,
                             // fails this row and the import goes on.
-                            try
-                            {
-                                dynamic JSONObject = JToken.Parse(result.result);
-                                result_message.code = JSONObject.statusCode;
-                                result_message.status = JSONObject.response.translated.statusTranslated;
-                                result_message.response = JSONObject.response.translated.messageTranslated;
-                            }
-                            catch (Exception ex)
-                            {
-                                result_message.status = "FAILURE";
-                                result_message.response = result.errorMessage ?? ex.Message;
-                            }
+                            HTTPResultMessage result_message = HTTPResultMessage.Read(result);
 
                             // Only the exact status "SUCCESS" counts as a success.
                             if (result_message.status == "SUCCESS")
